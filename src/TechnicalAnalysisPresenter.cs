@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Practices.CompositeUI.SmartParts;
+using HomeTrading.TechnicalAnalysis.Properties;
+using Microsoft.Practices.CompositeUI;
+using System.Globalization;
+using HomeTrading.TechnicalAnalysis.Services;
+using HomeTrading.Infrastructure.Interface;
+using HomeTrading.Infrastructure.Interface.BusinessEntities;
+using HomeTrading.Infrastructure.Library.Services;
+using System.Xml;
+using HomeTrading.Infrastructure.Library.Helpers;
+
+namespace HomeTrading.TechnicalAnalysis
+{
+    /// <summary>
+    /// Presenter for the price chart: fetches a symbol's daily price history through
+    /// IProviderDataServices and hands sorted daily bars to the view.
+    /// </summary>
+    public class TechnicalAnalysisPresenter : Presenter<ITechnicalAnalysis>
+    {
+        string _symbol;
+        enum ChartType { EOD, Intraday };
+        ChartType _chartType;
+        public override void OnViewReady()
+        {
+            base.OnViewReady();
+            View.FillAutoComplete();
+            // Assumes "LastSymbol" is already in the work item state; the cast yields null if it
+            // is absent, and that null is then passed to GetQuotes.
+            _symbol = (string)WorkItem.State["LastSymbol"];
+            GetQuotes(_symbol);
+        }
+
+        public override void OnCloseView()
+        {
+            base.CloseView();
+        }
+
+        public ISmartPartInfo GetSmartPartInfo(Type smartPartInfoType)
+        {
+            ISmartPartInfo info = (ISmartPartInfo)Activator.CreateInstance(smartPartInfoType);
+            info.Title = Resources.TechnicalAnalysis;
+            return info;
+        }
+
+        protected IProviderDataServices Services
+        {
+            get
+            {
+                return WorkItem.Services.Get<IProviderDataServices>();
+            }
+        }
+
+        public void ChangeSymbol(string symbol)
+        {
+            GetQuotes(symbol);
+        }
+
+        public void ShowIntradayChart()
+        {
+        }
+
+        public void ShowEODChart()
+        {
+            _chartType = ChartType.EOD;
+            GetQuotes(_symbol);
+        }
+
+        public void GetQuotes(string symbol)
+        {
+            _symbol = symbol;
+            // Returns at once; the reply arrives in GetQuotesCallback, which reads _symbol at that
+            // point, so a later symbol change can relabel an earlier reply.
+            Services.GetQuotes(symbol, new AsyncCallback(GetQuotesCallback));
+        }
+
+        private void GetQuotesCallback(IAsyncResult asyncResult)
+        {
+            try
+            {
+                // Relies on AsyncState being the proxy that started the call; another state object
+                // makes this cast throw, and the error is only logged.
+                HomeTradingServiceClient proxy = (HomeTradingServiceClient)asyncResult.AsyncState;
+                string quotes = proxy.EndGetNewsInfo(asyncResult);
+                // Receives null when the reply is empty or could not be parsed.
+                View.ShowEODChart(_symbol, ConvertToBarData(quotes));
+            }
+            catch (Exception ex)
+            {
+                EntLibHelper.Error(ex);
+            }
+        }
+
+        private List<BarData> ConvertToBarData(string quotes)
+        {
+            if (String.IsNullOrEmpty(quotes))
+                return null;
+            try
+            {
+                double unit = 1000;
+                // Index values are kept as sent; every other symbol's prices are divided by 1000,
+                // e.g. 25500 becomes 25.5. Volume is never scaled.
+                if ((new string[] { "VNINDEX", "HNXINDEX", "UPCOMINDEX" }).Contains(_symbol))
+                    unit = 1;
+                List<BarData> barDatas = new List<BarData>();
+                XmlDocument xmlDocument = new XmlDocument();
+                // With no resolver, external entities and DTDs in the reply are not fetched.
+                xmlDocument.XmlResolver = null;
+                xmlDocument.LoadXml(quotes);
+                XmlNodeList tableNodes = xmlDocument.SelectNodes("NewDataSet/Table");
+                if (tableNodes != null)
+                    foreach (XmlNode rootNode in tableNodes)
+                    {
+                        var bar = new BarData();
+                        XmlElement tranDate = rootNode["tran_date"];
+                        if (tranDate != null)
+                            bar.Date = DateTime.ParseExact(tranDate.InnerText, "dd/MM/yyyy", CultureInfo.CurrentCulture);
+                        XmlElement open = rootNode["p_open"];
+                        // Prices and volume are only read for rows that have a date; rows without
+                        // one are still added with default values.
+                        if (open != null && tranDate != null)
+                        {
+                            double o;
+                            if (double.TryParse(open.InnerText, out o))
+                                bar.OpenPrice = o / unit;
+                        }
+                        XmlElement high = rootNode["p_high"];
+                        if (high != null && tranDate != null)
+                        {
+                            double h;
+                            if (double.TryParse(high.InnerText, out h))
+                                bar.HighPrice = h / unit;
+                        }
+                        XmlElement low = rootNode["p_low"];
+                        if (low != null && tranDate != null)
+                        {
+                            double l;
+                            if (double.TryParse(low.InnerText, out l))
+                                bar.LowPrice = l / unit;
+                        }
+                        XmlElement close = rootNode["p_close"];
+                        if (close != null && tranDate != null)
+                        {
+                            double c;
+                            if (double.TryParse(close.InnerText, out c))
+                                bar.ClosePrice = c / unit;
+                        }
+                        XmlElement volume = rootNode["Volume"];
+                        if (volume != null && tranDate != null)
+                        {
+                            double v;
+                            if (double.TryParse(volume.InnerText, out v))
+                                bar.Volume = v;
+                        }
+                        barDatas.Add(bar);
+                    }
+                // Rows may arrive in any order; sorting by date puts the bars in time order, and
+                // dateless rows sort first.
+                barDatas.Sort((x, y) => DateTime.Compare(x.Date, y.Date));
+                return barDatas;
+            }
+            catch (Exception ex)
+            {
+                EntLibHelper.Error(ex);
+            }
+            return null;
+        }
+    }
+}
