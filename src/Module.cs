@@ -1,5 +1,4 @@
 using HomeTrading.Infrastructure.Interface;
-using HomeTrading.TechnicalAnalysis.Controllers;
 using HomeTrading.TechnicalAnalysis.Services;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars;
@@ -55,9 +54,10 @@ namespace HomeTrading.TechnicalAnalysis
   {
     public override void Run()
     {
-      // Only services are registered here; the ribbon, menu and view helpers are never called from
-      // Run.
+      // Services first, then the ribbon button and menu item that raise "Technical".
       AddServices();
+      ExtendRibbonControl();
+      ExtendMenu();
     }
 
     private void ExtendRibbonControl()
