@@ -60,6 +60,8 @@ namespace HomeTrading.TechnicalAnalysis
 
         public void ShowIntradayChart()
         {
+            _chartType = ChartType.Intraday;
+            GetQuotes(_symbol);
         }
 
         public void ShowEODChart()
@@ -85,7 +87,10 @@ namespace HomeTrading.TechnicalAnalysis
                 HomeTradingServiceClient proxy = (HomeTradingServiceClient)asyncResult.AsyncState;
                 string quotes = proxy.EndGetNewsInfo(asyncResult);
                 // Receives null when the reply is empty or could not be parsed.
-                View.ShowEODChart(_symbol, ConvertToBarData(quotes));
+                if (_chartType == ChartType.Intraday)
+                    View.ShowIntradayChart(_symbol, ConvertToBarData(quotes));
+                else
+                    View.ShowEODChart(_symbol, ConvertToBarData(quotes));
             }
             catch (Exception ex)
             {

@@ -105,6 +105,19 @@ namespace HomeTrading.TechnicalAnalysis.Tests
     }
 
     [Fact]
+    public void IntradayButtonDrawsCloseAsLineAndDailyButtonCandlesAgain()
+    {
+      TechnicalAnalysis view = OpenChart();
+      Click(view, "intradayButton");
+      WaitFor(() => Chart(view).Series.Count == 2);
+      Assert.Equal("stLineChart", TypeOf(Chart(view).Series["VNINDEX.close"]));
+      Assert.Equal(4, Chart(view).Series["VNINDEX.close"].Values.Count);
+      Click(view, "dailyButton");
+      WaitFor(() => Chart(view).Series.Count == 5);
+      Assert.Equal("stCandleChart", TypeOf(Chart(view).Series["VNINDEX.close"]));
+    }
+
+    [Fact]
     public void CloseButtonRemovesTheTab()
     {
       TechnicalAnalysis view = OpenChart();
