@@ -18,13 +18,12 @@ namespace HomeTrading.Infrastructure.Interface
     /// <summary>
     /// Shows the view kept under viewId, built and added first if there is none yet.
     /// </summary>
-    protected TView ShowViewInWorkspace<TView>(string viewId, string workspaceName)
+    protected void ShowViewInWorkspace<TView>(string viewId, string workspaceName)
     {
       TView view = WorkItem.SmartParts.Get<TView>(viewId);
       if (view == null)
         view = WorkItem.SmartParts.AddNew<TView>(viewId);
       WorkItem.Workspaces[workspaceName].Show(view);
-      return view;
     }
 
     protected void RegisterMenuItem(ToolStripMenuItem menuItem)

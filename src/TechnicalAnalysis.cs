@@ -90,9 +90,11 @@ namespace HomeTrading.TechnicalAnalysis
         if (first == null || first.Dates.LastOrDefault() != bar.Date)
           AppendBars(new[] { bar });
         else
+        {
           foreach (KeyValuePair<string, ChartSeries> series in chart.Series)
             series.Value.Values[series.Value.Values.Count - 1] = FieldOf(series.Key)(bar);
-        chart.Invalidate();
+          chart.Invalidate();
+        }
       });
     }
 

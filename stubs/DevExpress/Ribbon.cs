@@ -8,7 +8,6 @@ namespace DevExpress.XtraBars.Ribbon
 {
   public enum RibbonItemStyles
   {
-    Default,
     Large
   }
 
