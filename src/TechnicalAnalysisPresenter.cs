@@ -116,13 +116,13 @@ namespace HomeTrading.TechnicalAnalysis
                 xmlDocument.LoadXml(quotes);
                 XmlNodeList tableNodes = xmlDocument.SelectNodes("NewDataSet/Table");
                 if (tableNodes != null)
-                    foreach (XmlNode rootNode in tableNodes)
+                    foreach (XmlNode rowNode in tableNodes)
                     {
                         var bar = new BarData();
-                        XmlElement tranDate = rootNode["tran_date"];
+                        XmlElement tranDate = rowNode["tran_date"];
                         if (tranDate != null)
                             bar.Date = DateTime.ParseExact(tranDate.InnerText, "dd/MM/yyyy", CultureInfo.CurrentCulture);
-                        XmlElement open = rootNode["p_open"];
+                        XmlElement open = rowNode["p_open"];
                         // Prices and volume are only read for rows that have a date; rows without
                         // one are still added with default values.
                         if (open != null && tranDate != null)
@@ -131,28 +131,28 @@ namespace HomeTrading.TechnicalAnalysis
                             if (double.TryParse(open.InnerText, out o))
                                 bar.OpenPrice = o / unit;
                         }
-                        XmlElement high = rootNode["p_high"];
+                        XmlElement high = rowNode["p_high"];
                         if (high != null && tranDate != null)
                         {
                             double h;
                             if (double.TryParse(high.InnerText, out h))
                                 bar.HighPrice = h / unit;
                         }
-                        XmlElement low = rootNode["p_low"];
+                        XmlElement low = rowNode["p_low"];
                         if (low != null && tranDate != null)
                         {
                             double l;
                             if (double.TryParse(low.InnerText, out l))
                                 bar.LowPrice = l / unit;
                         }
-                        XmlElement close = rootNode["p_close"];
+                        XmlElement close = rowNode["p_close"];
                         if (close != null && tranDate != null)
                         {
                             double c;
                             if (double.TryParse(close.InnerText, out c))
                                 bar.ClosePrice = c / unit;
                         }
-                        XmlElement volume = rootNode["Volume"];
+                        XmlElement volume = rowNode["Volume"];
                         if (volume != null && tranDate != null)
                         {
                             double v;
