@@ -121,42 +121,42 @@ namespace HomeTrading.TechnicalAnalysis
                         var bar = new BarData();
                         XmlElement tranDate = rowNode["tran_date"];
                         if (tranDate != null)
-                            bar.Date = DateTime.ParseExact(tranDate.InnerText, "dd/MM/yyyy", CultureInfo.CurrentCulture);
+                            bar.Date = DateTime.ParseExact(tranDate.InnerText, "dd/MM/yyyy", CultureInfo.InvariantCulture);
                         XmlElement open = rowNode["p_open"];
                         // Prices and volume are only read for rows that have a date; rows without
                         // one are still added with default values.
                         if (open != null && tranDate != null)
                         {
                             double o;
-                            if (double.TryParse(open.InnerText, out o))
+                            if (double.TryParse(open.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out o))
                                 bar.OpenPrice = o / unit;
                         }
                         XmlElement high = rowNode["p_high"];
                         if (high != null && tranDate != null)
                         {
                             double h;
-                            if (double.TryParse(high.InnerText, out h))
+                            if (double.TryParse(high.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out h))
                                 bar.HighPrice = h / unit;
                         }
                         XmlElement low = rowNode["p_low"];
                         if (low != null && tranDate != null)
                         {
                             double l;
-                            if (double.TryParse(low.InnerText, out l))
+                            if (double.TryParse(low.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out l))
                                 bar.LowPrice = l / unit;
                         }
                         XmlElement close = rowNode["p_close"];
                         if (close != null && tranDate != null)
                         {
                             double c;
-                            if (double.TryParse(close.InnerText, out c))
+                            if (double.TryParse(close.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out c))
                                 bar.ClosePrice = c / unit;
                         }
                         XmlElement volume = rowNode["Volume"];
                         if (volume != null && tranDate != null)
                         {
                             double v;
-                            if (double.TryParse(volume.InnerText, out v))
+                            if (double.TryParse(volume.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out v))
                                 bar.Volume = v;
                         }
                         barDatas.Add(bar);

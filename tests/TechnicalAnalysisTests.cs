@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -82,7 +83,17 @@ namespace HomeTrading.TechnicalAnalysis.Tests
     [Fact]
     public void RibbonButtonOpensVnindexChartSortedByDateAndNotScaled()
     {
-      AxStockChartX chart = Chart(OpenChart());
+      // The reply is read the same under a locale with other date and decimal separators.
+      CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+      AxStockChartX chart;
+      try
+      {
+        chart = Chart(OpenChart());
+      }
+      finally
+      {
+        CultureInfo.DefaultThreadCurrentCulture = null;
+      }
       Assert.Equal("Phân tích kỹ thuật", Assert.Single(_shell.TabWorkspace.TabPages.Cast<TabPage>()).Text);
       Assert.Equal("stCandleChart", TypeOf(chart.Series["VNINDEX.close"]));
       Assert.Equal(new[] { 1279.9, 1290.5, 1298.2, 1284.3 }, chart.Series["VNINDEX.close"].Values);
