@@ -73,12 +73,11 @@ namespace HomeTrading.TechnicalAnalysis
         public void GetQuotes(string symbol)
         {
             _symbol = symbol;
-            // Returns at once; the reply arrives in GetQuotesCallback, which reads _symbol at that
-            // point, so a later symbol change can relabel an earlier reply.
-            Services.GetQuotes(symbol, new AsyncCallback(GetQuotesCallback));
+            // Returns at once; the reply arrives in GetQuotesCallback with the symbol it was asked for.
+            Services.GetQuotes(symbol, asyncResult => GetQuotesCallback(asyncResult, symbol));
         }
 
-        private void GetQuotesCallback(IAsyncResult asyncResult)
+        private void GetQuotesCallback(IAsyncResult asyncResult, string symbol)
         {
             try
             {
@@ -86,11 +85,14 @@ namespace HomeTrading.TechnicalAnalysis
                 // makes this cast throw, and the error is only logged.
                 HomeTradingServiceClient proxy = (HomeTradingServiceClient)asyncResult.AsyncState;
                 string quotes = proxy.EndGetNewsInfo(asyncResult);
+                // A reply for a symbol that has since been changed is dropped.
+                if (symbol != _symbol)
+                    return;
                 // Receives null when the reply is empty or could not be parsed.
                 if (_chartType == ChartType.Intraday)
-                    View.ShowIntradayChart(_symbol, ConvertToBarData(quotes));
+                    View.ShowIntradayChart(symbol, ConvertToBarData(quotes, symbol));
                 else
-                    View.ShowEODChart(_symbol, ConvertToBarData(quotes));
+                    View.ShowEODChart(symbol, ConvertToBarData(quotes, symbol));
             }
             catch (Exception ex)
             {
@@ -98,7 +100,7 @@ namespace HomeTrading.TechnicalAnalysis
             }
         }
 
-        private List<BarData> ConvertToBarData(string quotes)
+        private List<BarData> ConvertToBarData(string quotes, string symbol)
         {
             if (String.IsNullOrEmpty(quotes))
                 return null;
@@ -107,7 +109,7 @@ namespace HomeTrading.TechnicalAnalysis
                 double unit = 1000;
                 // Index values are kept as sent; every other symbol's prices are divided by 1000,
                 // e.g. 25500 becomes 25.5. Volume is never scaled.
-                if ((new string[] { "VNINDEX", "HNXINDEX", "UPCOMINDEX" }).Contains(_symbol))
+                if ((new string[] { "VNINDEX", "HNXINDEX", "UPCOMINDEX" }).Contains(symbol))
                     unit = 1;
                 List<BarData> barDatas = new List<BarData>();
                 XmlDocument xmlDocument = new XmlDocument();
